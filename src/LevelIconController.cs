@@ -1,0 +1,29 @@
+using UnityEngine.UI;
+using UnityEngine;
+
+public class LevelIconController : MonoBehaviour
+{
+	public static bool OnlyOnce = true;
+	public int level;
+	int n;
+	void Start ()
+	{
+		if (OnlyOnce == true) {
+			n = PlayerPrefs.GetInt ("BussLevelCompleted", 1);
+		}
+	}
+
+	void Update ()
+	{
+		// Icons up to the highest unlocked level become clickable, and their second child is
+		// hidden.
+		if (level <= n) {
+			this.GetComponent<Button> ().enabled = true;
+			if (transform.childCount > 1) {
+				transform.GetChild (1).gameObject.SetActive (false);
+			}
+		} else {
+			this.GetComponent<Button> ().enabled = false;
+		}
+	}
+}
