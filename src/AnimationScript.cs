@@ -25,8 +25,8 @@ public class AnimationScript : MonoBehaviour
   void OnTriggerStay(Collider col)
 
   {
-      // Colliders without a TaxiStop component count as outside a stop.
-      if (col.GetComponent<TaxiStop>())
+      // Colliders without a BusStop component count as outside a stop.
+      if (col.GetComponent<BusStop>())
 
       {
         print("DoorOpen");
