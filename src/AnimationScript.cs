@@ -32,15 +32,6 @@ public class AnimationScript : MonoBehaviour
         print("DoorOpen");
         anim.enabled = true;
         anim.Play("DoorOpen");
-            if (anim.enabled == true)
-
-        {
-
-          anim.enabled = true;
-          anim.Play("DoorClose");
-
-
-        }
 
       }
 

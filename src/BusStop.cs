@@ -92,7 +92,7 @@ public class BusStop: MonoBehaviour {
 
 			OutPassenger = false;
 			Invoke ("PassengerOut", 1);
-			Counter--;
+			Counter++;
 		}
 	}
 

@@ -11,7 +11,7 @@ public class LevelComplete : MonoBehaviour {
 		i = PlayerPrefs.GetInt ("BussLevelCompleted", 1);
 		j = PlayerPrefs.GetInt ("Level");
 		print ("Level: " + PlayerPrefs.GetInt ("Level"));
-		print ("BusLevelCompleted: " + PlayerPrefs.GetInt ("BusLevelCompleted"));
+		print ("BussLevelCompleted: " + PlayerPrefs.GetInt ("BussLevelCompleted"));
 	}
 
 	void OnTriggerStay (Collider col) {
