@@ -10,6 +10,7 @@ using Xunit;
 /// </summary>
 public class GameTest {
 	public GameTest () {
+		SceneManager.Register ("MainMenu", () => Program.MainMenu ());
 		SceneManager.LoadScene ("Test");
 		PlayerPrefs.DeleteAll ();
 		Time.timeScale = 1;
@@ -29,11 +30,31 @@ public class GameTest {
 	}
 
 	/// <summary>
-	/// Runs frames of a tenth of a second for that many seconds.
+	/// Runs frames of a tenth of a second for that many seconds, sending each the physics message
+	/// while the receiver is active.
 	/// </summary>
-	public static void Run (float seconds) {
+	public static void Run (float seconds, Component receiver = null, string message = null, object value = null) {
 		for (int i = 0; i < Math.Round (seconds * 10); i++) {
+			if (receiver && receiver.gameObject.activeInHierarchy) {
+				receiver.gameObject.SendMessage (message, value);
+			}
 			PlayerLoop.Frame (0.1f);
 		}
+	}
+
+	/// <summary>
+	/// The player's bus, tagged Bus: child 0 holds the two door animators and the boarding point.
+	/// </summary>
+	public static Collider Bus () {
+		Collider bus = Make<Collider> ("Bus");
+		bus.gameObject.tag = "Bus";
+		bus.gameObject.AddComponent<RCCCarControllerV2> ();
+		bus.gameObject.AddComponent<RCCCarCameraConfig> ();
+		GameObject doors = new GameObject ("Doors");
+		doors.transform.SetParent (bus.transform);
+		Make<Animator> ("Door1", doors);
+		Make<Animator> ("Door2", doors);
+		new GameObject ("Point").transform.SetParent (doors.transform);
+		return bus;
 	}
 }
