@@ -302,7 +302,7 @@ namespace UnityEngine {
 
 	public struct Vector3 {
 		public float x, y, z;
-		public static Vector3 forward = new Vector3 (0, 0, 1);
+		public static readonly Vector3 forward = new Vector3 (0, 0, 1);
 
 		public Vector3 (float x, float y, float z) {
 			this.x = x;
