@@ -423,7 +423,7 @@ namespace UnityEngine {
 	/// </summary>
 	public static class Application {
 		public static string openedURL;
-		public static bool quitting;
+		public static bool quitCalled;
 
 		public static void OpenURL (string url) {
 			openedURL = url;
@@ -431,7 +431,7 @@ namespace UnityEngine {
 		}
 
 		public static void Quit () {
-			quitting = true;
+			quitCalled = true;
 			Console.WriteLine ("Quit");
 		}
 	}

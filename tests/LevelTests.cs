@@ -42,7 +42,7 @@ public class LevelTests : GameTest {
 		}
 	}
 
-	static TPassengers Passenger (bool boarding, Vector3 position) {
+	static TPassengers MakeTPassengers (bool boarding, Vector3 position) {
 		TPassengers p = Make<TPassengers> ("Passenger");
 		p.gameObject.AddComponent<Animator> ();
 		p.In = boarding;
@@ -195,7 +195,7 @@ public class LevelTests : GameTest {
 	[Fact]
 	public void CityStopsBrakeLetPassengersOutAndShowTheNextInTurn () {
 		Collider bus = Bus ();
-		Passenger (true, new Vector3 (100, 0, 0));
+		MakeTPassengers (true, new Vector3 (100, 0, 0));
 		CityStops ();
 		Run (1, stops[0], "OnTriggerStay", bus);
 		Assert.True (RCCCarControllerV2.Instance.Brake);
@@ -232,8 +232,8 @@ public class LevelTests : GameTest {
 	[Fact]
 	public void PassengersBoardTheStoppedBusAndOthersWalkAway () {
 		Collider bus = Bus ();
-		TPassengers boarding = Passenger (true, new Vector3 (0, 0, -8));
-		TPassengers leaving = Passenger (false, new Vector3 (3, 0, 0));
+		TPassengers boarding = MakeTPassengers (true, new Vector3 (0, 0, -8));
+		TPassengers leaving = MakeTPassengers (false, new Vector3 (3, 0, 0));
 		Run (4, Make<CityBusStop> (), "OnTriggerStay", bus);
 		Assert.Equal ("Walk", boarding.GetComponent<Animator> ().state);
 		Assert.InRange (boarding.transform.position.z, -5, -3);

@@ -189,6 +189,6 @@ public class MenuTests : GameTest {
 		b.MoreApps ();
 		Assert.Contains ("dev?id=", Application.openedURL);
 		b.Quit ();
-		Assert.True (Application.quitting);
+		Assert.True (Application.quitCalled);
 	}
 }
