@@ -48,17 +48,25 @@ namespace GoogleMobileAds.Api {
 		}
 	}
 
-	public class InterstitialAd {
+	/// <summary>
+	/// What the interstitial and the banner share: an ad unit that loads when its id is not empty.
+	/// </summary>
+	public class AdUnit {
 		string adUnitId;
-		bool loaded;
+		protected bool loaded;
 		public bool shown;
 
-		public InterstitialAd (string adUnitId) {
+		protected AdUnit (string adUnitId) {
 			this.adUnitId = adUnitId;
 		}
 
 		public void LoadAd (AdRequest request) {
 			loaded = !string.IsNullOrEmpty (adUnitId);
+		}
+	}
+
+	public class InterstitialAd : AdUnit {
+		public InterstitialAd (string adUnitId) : base (adUnitId) {
 		}
 
 		public bool IsLoaded () {
@@ -71,17 +79,8 @@ namespace GoogleMobileAds.Api {
 		}
 	}
 
-	public class BannerView {
-		string adUnitId;
-		bool loaded;
-		public bool shown;
-
-		public BannerView (string adUnitId, AdSize adSize, AdPosition position) {
-			this.adUnitId = adUnitId;
-		}
-
-		public void LoadAd (AdRequest request) {
-			loaded = !string.IsNullOrEmpty (adUnitId);
+	public class BannerView : AdUnit {
+		public BannerView (string adUnitId, AdSize adSize, AdPosition position) : base (adUnitId) {
 		}
 
 		public void Show () {

@@ -193,11 +193,10 @@ namespace UnityEngine {
 		public static void Frame (float seconds) {
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.time += Time.deltaTime;
-			for (List<Component> l = Live ().Where (c => !c.awoken).ToList (); l.Count > 0; l = Live ().Where (c => !c.awoken).ToList ()) {
-				foreach (Component c in l) {
-					c.awoken = true;
-					Call (c, "Awake");
-				}
+			// An Awake may make more objects, which wake before any Start.
+			for (Component c = Asleep (); c != null; c = Asleep ()) {
+				c.awoken = true;
+				Call (c, "Awake");
 			}
 			foreach (Behaviour b in Live ().OfType<Behaviour> ().Where (b => !b.started)) {
 				if (b && b.enabled) {
@@ -213,6 +212,10 @@ namespace UnityEngine {
 			RunDue (invokes);
 			RunDue (routines);
 			RunDue (destroys);
+		}
+
+		static Component Asleep () {
+			return Live ().FirstOrDefault (c => !c.awoken);
 		}
 
 		static List<Component> Live () {
