@@ -58,13 +58,13 @@ public class BusStop: MonoBehaviour {
 					RCCCarControllerV2.Instance.engineRPM = 0;
 					RCCCarControllerV2.Instance.Brake = true;
 					BusIsOnStop = true;
-			} else if (!EnableBrake) {
+			} else if (!EnableBrake && col.GetComponent<RCCCarControllerV2>()) {
 				print ("Enablebrake running");
 				RCCCarControllerV2.Instance.handbrakeInput = 0;
 				RCCCarControllerV2.Instance.Brake = false;
 
 			}
-		} else if (RCCCarControllerV2.Instance.speed < 5f){
+		} else if (col.GetComponent<RCCCarControllerV2>() && RCCCarControllerV2.Instance.speed < 5f){
 			RCCCarControllerV2.Instance.handbrakeInput = 1;
 			RCCCarControllerV2.Instance.engineRPM = 0;
 			RCCCarControllerV2.Instance.Brake = true;

@@ -165,6 +165,25 @@ public class LevelTests : GameTest {
 		Assert.False (car.Brake || BusStop.BusIsOnStop);
 	}
 
+	[Fact]
+	public void StopsLeaveTheBrakeAloneForCollidersOtherThanTheBus () {
+		Collider bus = Bus ();
+		Collider car = Make<Collider> ("Car");
+		BusStop stop = Make<BusStop> ("Stop");
+		BusStop start = Make<BusStop> ("Start");
+		foreach (BusStop s in new[] { stop, start }) {
+			s.gameObject.AddComponent<ParticleSystem> ();
+			s.PassengerObj = new GameObject[0];
+		}
+		start.StartingPoint = true;
+		Run (0.1f);
+		stop.gameObject.SendMessage ("OnTriggerStay", car);
+		Assert.False (RCCCarControllerV2.Instance.Brake);
+		stop.gameObject.SendMessage ("OnTriggerStay", bus);
+		start.gameObject.SendMessage ("OnTriggerStay", car);
+		Assert.True (RCCCarControllerV2.Instance.Brake);
+	}
+
 	[Theory]
 	[InlineData (2, 3)]
 	[InlineData (7, 2)]
