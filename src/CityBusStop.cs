@@ -20,12 +20,15 @@ public class CityBusStop : MonoBehaviour {
 			
 
 	/// <summary>
-	/// Runs on every physics step while anything overlaps, so each step queues another round of
-	/// delayed calls.
+	/// Runs on every physics step while anything overlaps; only the bus's first step since it
+	/// entered queues the round of delayed calls.
 	/// </summary>
 	public void OnTriggerStay (Collider col) {
-		BusOnStop = true;
 		if (col.GetComponent<RCCCarCameraConfig> ()) {
+			BusOnStop = true;
+		}
+		if (col.GetComponent<RCCCarCameraConfig> () && Check == 0) {
+			Check = 1;
 			if (this.gameObject.tag == "Stop_1") {
 				if (BusOnStop == true) {
 					Invoke ("BrakeEnabledFunc", 0.5f);
@@ -66,6 +69,7 @@ public class CityBusStop : MonoBehaviour {
 	private void OnTriggerExit(Collider col) {
 		if (col.GetComponent<RCCCarCameraConfig> ()) {
 			BusOnStop = false;
+			Check = 0;
 			// Leaving releases the brake at once, and the pending End calls then leave the stops
 			// unchanged.
 			BrakeDisabledFunc ();

@@ -221,7 +221,14 @@ public class LevelTests : GameTest {
 		Run (15, stops[0], "OnTriggerStay", bus);
 		Assert.False (stops[0].gameObject.activeSelf);
 		Assert.True (stops[1].gameObject.activeSelf);
-		Run (16, stops[1], "OnTriggerStay", bus);
+		// Frames out of step with the stays, as the engine's are with physics: the brake holds in each.
+		PlayerLoop.Frame (0.05f);
+		Run (1, stops[1], "OnTriggerStay", bus);
+		for (int i = 0; i < 4; i++) {
+			PlayerLoop.Frame (0.05f);
+			Assert.True (RCCCarControllerV2.Instance.Brake);
+		}
+		Run (15, stops[1], "OnTriggerStay", bus);
 		Assert.True (outs[0].activeSelf && outs[1].activeSelf);
 		Assert.True (stops[2].gameObject.activeSelf);
 		Run (16, stops[2], "OnTriggerStay", bus);
@@ -235,6 +242,8 @@ public class LevelTests : GameTest {
 	public void CityStopLeftEarlyShowsNoNextStopAndTourBusKeepsPassengersIn () {
 		Collider bus = Bus ();
 		CityStops ();
+		Run (1, stops[0], "OnTriggerStay", Make<Collider> ("Passenger"));
+		Assert.False (CityBusStop.BusOnStop);
 		Run (5, stops[0], "OnTriggerStay", bus);
 		stops[0].gameObject.SendMessage ("OnTriggerExit", bus);
 		Assert.False (RCCCarControllerV2.Instance.Brake);
