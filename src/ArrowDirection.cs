@@ -2,15 +2,15 @@ using UnityEngine;
 
 public class ArrowDirection : MonoBehaviour {
 	public Transform target;
-	Vector3 temp1;
-	Vector3 temp2;
+	Vector3 followPosition;
+	Vector3 followAngles;
 	void Start () {
-		Invoke ("Fucn",1);
+		Invoke ("FindTarget",1);
 	}
-	private void Fucn () {
+	private void FindTarget () {
 		target = FindObjectOfType<RCCCarCameraConfig> ().transform;
-		temp1 = transform.position;
-		temp2 = transform.eulerAngles;
+		followPosition = transform.position;
+		followAngles = transform.eulerAngles;
 
 	}
 
@@ -19,11 +19,11 @@ public class ArrowDirection : MonoBehaviour {
 	/// </summary>
 	void Update () {
 		if (target) {
-			temp1.x = target.position.x;
-			temp1.z = target.position.z;
-			transform.position = temp1;
-			temp2.y = target.eulerAngles.y;
-			transform.eulerAngles = temp2;
+			followPosition.x = target.position.x;
+			followPosition.z = target.position.z;
+			transform.position = followPosition;
+			followAngles.y = target.eulerAngles.y;
+			transform.eulerAngles = followAngles;
 		}  
 	}
 }
