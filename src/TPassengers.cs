@@ -3,8 +3,8 @@ using UnityEngine;
 public class TPassengers : MonoBehaviour {
 
 	Animator anim;
-	Animator DoorOpenAnim;
-	Animator DoorCloseAnim;
+	Animator Door1Anim;
+	Animator Door2Anim;
 	public bool In;
 	int count;
 
@@ -19,14 +19,14 @@ public class TPassengers : MonoBehaviour {
 		anim = GetComponent<Animator> ();
 		// Door animators are looked up one second after start; DoorOpen and DoorClose need them
 		// set.
-		Invoke ("temp", 1);
+		Invoke ("FindDoorAnimators", 1);
 		once = true;
 		PassengerActive = true;
 	}
 
-	void temp() {
-		DoorOpenAnim = RCCCarCameraConfig.Instance.transform.GetChild (0).transform.GetChild (0).GetComponent<Animator> ();
-		DoorCloseAnim = RCCCarCameraConfig.Instance.transform.GetChild (0).transform.GetChild (1).GetComponent<Animator> ();
+	void FindDoorAnimators() {
+		Door1Anim = RCCCarCameraConfig.Instance.transform.GetChild (0).transform.GetChild (0).GetComponent<Animator> ();
+		Door2Anim = RCCCarCameraConfig.Instance.transform.GetChild (0).transform.GetChild (1).GetComponent<Animator> ();
 	}
 
 	void Update () {
@@ -87,12 +87,12 @@ public class TPassengers : MonoBehaviour {
 	}
 
 	public void DoorOpen () {
-		DoorOpenAnim.Play ("Door1_Open");
-		DoorCloseAnim.Play ("Door2_Open");
+		Door1Anim.Play ("Door1_Open");
+		Door2Anim.Play ("Door2_Open");
 	}
 	public void DoorClose () {
-		DoorOpenAnim.Play ("Door1_Close");
-		DoorCloseAnim.Play ("Door2_Close");
+		Door1Anim.Play ("Door1_Close");
+		Door2Anim.Play ("Door2_Close");
 	}
 
 }
