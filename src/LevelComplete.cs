@@ -3,13 +3,13 @@ using UnityEngine;
 public class LevelComplete : MonoBehaviour {
 
 	public GameObject timer;
-	int i;
-	int j;
+	int unlockedLevel;
+	int level;
 
 	void Start(){
 		// Highest unlocked level, stored under this key; defaults to 1.
-		i = PlayerPrefs.GetInt ("BussLevelCompleted", 1);
-		j = PlayerPrefs.GetInt ("Level");
+		unlockedLevel = PlayerPrefs.GetInt ("BussLevelCompleted", 1);
+		level = PlayerPrefs.GetInt ("Level");
 		print ("Level: " + PlayerPrefs.GetInt ("Level"));
 		print ("BussLevelCompleted: " + PlayerPrefs.GetInt ("BussLevelCompleted"));
 	}
@@ -26,8 +26,8 @@ public class LevelComplete : MonoBehaviour {
 		GameOverAndCompleteHandler.Instance.LevelCompleteFunc ();
 		// Only finishing the newest unlocked level unlocks the next: with 4 unlocked, finishing
 		// level 4 stores 5.
-		if (j == i) {
-			PlayerPrefs.SetInt ("BussLevelCompleted" ,j += 1); 
+		if (level == unlockedLevel) {
+			PlayerPrefs.SetInt ("BussLevelCompleted" ,level += 1); 
 		}
 	}
 

@@ -5,11 +5,11 @@ public class LevelIconController : MonoBehaviour
 {
 	public static bool OnlyOnce = true;
 	public int level;
-	int n;
+	int unlockedLevel;
 	void Start ()
 	{
 		if (OnlyOnce == true) {
-			n = PlayerPrefs.GetInt ("BussLevelCompleted", 1);
+			unlockedLevel = PlayerPrefs.GetInt ("BussLevelCompleted", 1);
 		}
 	}
 
@@ -17,7 +17,7 @@ public class LevelIconController : MonoBehaviour
 	{
 		// Icons up to the highest unlocked level become clickable, and their second child is
 		// hidden.
-		if (level <= n) {
+		if (level <= unlockedLevel) {
 			this.GetComponent<Button> ().enabled = true;
 			if (transform.childCount > 1) {
 				transform.GetChild (1).gameObject.SetActive (false);
