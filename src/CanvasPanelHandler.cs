@@ -53,8 +53,8 @@ public class CanvasPanelHandler : MonoBehaviour {
 		}
 
 		// Orange marks the chosen control style; white marks the others.
-		selectedColor = new Color32 ((byte)255, (byte)180, (byte)00, 255);
-		unSelectedColor = new Color32 ((byte)255, (byte)255, (byte)255, 255);
+		selectedColor = new Color32 (255, 180, 0, 255);
+		unSelectedColor = new Color32 (255, 255, 255, 255);
 
 		counter = 1;
 		if (mute == false) {
@@ -197,8 +197,7 @@ public class CanvasPanelHandler : MonoBehaviour {
 
 	public void RequestRewardBasedVideo()
 	{
-		string adUnitId = this.rewardedAdID;
-		this.rewardBasedVideo.LoadAd(new GoogleMobileAds.Api.AdRequest.Builder().Build(), adUnitId);
+		this.rewardBasedVideo.LoadAd(new GoogleMobileAds.Api.AdRequest.Builder().Build(), this.rewardedAdID);
 	}
 
 	public void ShowRewardedVideoAds(){
@@ -216,8 +215,6 @@ public class CanvasPanelHandler : MonoBehaviour {
 
 	public void HandleRewardBasedVideoRewarded(object sender,GoogleMobileAds.Api.Reward args)
 	{
-		string type = args.Type;
-		double amount = args.Amount;
 		ResultImage.SetActive(true);
 		ResultImage.GetComponentInChildren<Text> ().text = "Great, you have been rewarded with 250 coins";
 		Invoke ("Setoff", 2f);

@@ -13,8 +13,6 @@ namespace GoogleMobileAds.Api {
 	}
 
 	public class Reward : EventArgs {
-		public string Type;
-		public double Amount;
 	}
 
 	public class AdSize {
@@ -42,7 +40,7 @@ namespace GoogleMobileAds.Api {
 			if (loaded) {
 				loaded = false;
 				if (OnAdRewarded != null) {
-					OnAdRewarded (this, new Reward { Type = "coins", Amount = 1 });
+					OnAdRewarded (this, new Reward ());
 				}
 			}
 		}
