@@ -7,7 +7,7 @@ public class CityBusStop : MonoBehaviour {
 	public GameObject PssngerOut1;
 	public GameObject PssngerOut2;
 	public GameObject PssngerOut3;
-	private int Check;
+	private int QueuedRounds;
 	public static bool BusOnStop;
 	public static CityBusStop citybusstop;
 
@@ -27,8 +27,8 @@ public class CityBusStop : MonoBehaviour {
 		if (col.GetComponent<RCCCarCameraConfig> ()) {
 			BusOnStop = true;
 		}
-		if (col.GetComponent<RCCCarCameraConfig> () && Check == 0) {
-			Check = 1;
+		if (col.GetComponent<RCCCarCameraConfig> () && QueuedRounds == 0) {
+			QueuedRounds = 1;
 			if (this.gameObject.tag == "Stop_1") {
 				if (BusOnStop == true) {
 					Invoke ("BrakeEnabledFunc", 0.5f);
@@ -69,7 +69,7 @@ public class CityBusStop : MonoBehaviour {
 	private void OnTriggerExit(Collider col) {
 		if (col.GetComponent<RCCCarCameraConfig> ()) {
 			BusOnStop = false;
-			Check = 0;
+			QueuedRounds = 0;
 			// Leaving releases the brake at once, and the pending End calls then leave the stops
 			// unchanged.
 			BrakeDisabledFunc ();
